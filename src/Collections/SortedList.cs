@@ -94,9 +94,10 @@ namespace Jalbeno.Framework.Collections
 
         public int Add(object value)
         {
+            // Add(T) inserts where this same search points, so that is the index returned.
+            int index = m_list.BinarySearch((T)value);
             Add((T)value);
-            // Returns -1 instead of the insertion index even though the item was added.
-            return -1;
+            return index < 0 ? ~index : index;
         }
 
         public void Clear()

@@ -430,12 +430,7 @@ namespace Jalbeno.Framework.Document
 			writer.WriteAttributeString("format", FormatString);
             writer.WriteAttributeString("textangle", TextAngle.ToString());
             writer.WriteAttributeString("istextwrapped", IsTextWrapped.ToString());
-
-            SerializeHelper.WriteElement(writer, "format", Format);
-            // Writes the single-line Text. Multi-line content from the child TextElement is not
-            // written here.
-            writer.WriteElementString("text", Text);
-            // Width and height are written after the child elements.
+            // Width and height are written only when set.
             if (m_width.HasValue)
             {
                 writer.WriteAttributeString("width",
@@ -446,6 +441,11 @@ namespace Jalbeno.Framework.Document
                 writer.WriteAttributeString("height",
                                             m_height.Value.ToString(CultureInfo.InvariantCulture));
             }
+
+            SerializeHelper.WriteElement(writer, "format", Format);
+            // Writes the single-line Text. Multi-line content from the child TextElement is not
+            // written here.
+            writer.WriteElementString("text", Text);
         }
 
         #endregion

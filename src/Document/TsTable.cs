@@ -24,12 +24,15 @@ namespace Jalbeno.Framework.Document
         public TableElement(TsDocument doc, int colCount) : this(doc, colCount, 0) { }
 
         /// <summary>
-        /// Columns are created before rows so that each new row gets one cell per column; here rows
-        /// are added first, while m_cols is still empty.
+        /// Columns are created before rows so that each new row gets one cell per column.
         /// </summary>
         public TableElement(TsDocument doc, int colCount, int rowCout)
         {
             m_cols = new ColElementCollection(colCount, this);
+            for (int index = 0; index < colCount; index++)
+            {
+                m_cols.Add(new ColElement(doc));
+            }
             CellMargings = new TsMargins { Top = 1, Bottom = 0, Left = 1, Right = 0 };
             Doc = doc;
             DefaultRowHeight = -1;
@@ -50,13 +53,6 @@ namespace Jalbeno.Framework.Document
 
             m_rowGroups = new List<RowGroup>();
             Format = new TsFormat();
-
-            // Columns are appended after the rows exist, so rows built above were sized with zero
-            // columns.
-            for (int index = 0; index < colCount; index++)
-            {
-                m_cols.Add(new ColElement(doc));
-            }
         }
 
         /// <summary>

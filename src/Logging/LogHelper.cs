@@ -1,3 +1,5 @@
+using System;
+
 namespace Jalbeno.Framework.Logging
 {
     /// <summary>
@@ -10,7 +12,25 @@ namespace Jalbeno.Framework.Logging
         Error = 2,
         Warning = 4,
         Critical = 8,
-        All = 21
+        All = 15
+    }
+
+    [Flags]
+    public enum FileFormats
+    {
+        csv = 1,
+        html = 2,
+        mdb = 4,
+        pdf = 8,
+        rtf = 16,
+        txt = 32,
+        xls = 64,
+        xml = 128
+    }
+
+    public interface ITS_LogMessage
+    {
+        void LogMessage(string cls, string method, string message);
     }
 
     public enum LogFormats
@@ -20,6 +40,6 @@ namespace Jalbeno.Framework.Logging
         eMail = 2,
         MBox = 4,
         EvtLog = 8,
-        DB = 22,
+        DB = 16,
     }
 }

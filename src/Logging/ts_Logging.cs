@@ -5,6 +5,8 @@ using System.Diagnostics;
 using System.IO;
 using Jalbeno.Framework.Tools;
 using System.Windows.Forms;
+using System.Net.Mail;
+using Npgsql;
 
 
 namespace Jalbeno.Framework.Logging
@@ -188,12 +190,45 @@ namespace Jalbeno.Framework.Logging
 
     public class ts_LogToDatabase : ITS_LogMessage
     {
+        /// <summary>
+        /// The table ts_log is created by ts_Logging.sql beside this file.
+        /// </summary>
+        private const string InsertSql = "INSERT INTO ts_log (log_time, log_type, class_name, method_name, message) VALUES (@time, @type, @cls, @method, @message)";
+
+        private LogTypes _logType;
+        private string _server;
+        private string _user;
+        private string _password;
+
         public ts_LogToDatabase(LogTypes logType, string server, string user, string password)
         {
+            _logType = logType;
+            _server = server;
+            _user = user;
+            _password = password;
         }
 
         public void LogMessage(string cls, string method, string message)
         {
+            try
+            {
+                // Without a database name Npgsql connects to the database named like the user.
+                NpgsqlConnectionStringBuilder connectionString = new NpgsqlConnectionStringBuilder { Host = _server, Username = _user, Password = _password };
+                using (NpgsqlConnection connection = new NpgsqlConnection(connectionString.ConnectionString))
+                using (NpgsqlCommand command = new NpgsqlCommand(InsertSql, connection))
+                {
+                    command.Parameters.AddWithValue("time", DateTime.Now);
+                    command.Parameters.AddWithValue("type", _logType.ToString());
+                    command.Parameters.AddWithValue("cls", cls);
+                    command.Parameters.AddWithValue("method", method);
+                    command.Parameters.AddWithValue("message", message);
+                    connection.Open();
+                    command.ExecuteNonQuery();
+                }
+            }
+            catch
+            {
+            }
         }
     }
 
@@ -204,7 +239,7 @@ namespace Jalbeno.Framework.Logging
         /// <summary>
         /// Class, method and message go on separate lines of the event entry.
         /// </summary>
-        private const string EventLogFormat = "Klasse: {0}\nModul: {1}\nMessage: {2}";
+        internal const string EventLogFormat = "Klasse: {0}\nModul: {1}\nMessage: {2}";
 
         public ts_LogToEventLog(LogTypes logType)
         {
@@ -490,12 +525,33 @@ namespace Jalbeno.Framework.Logging
 
     public class ts_LogToMail : ITS_LogMessage
     {
+        private LogTypes _logType;
+        private string _address;
+
         public ts_LogToMail(LogTypes logType, string address)
         {
+            _logType = logType;
+            _address = address;
         }
 
         public void LogMessage(string cls, string method, string message)
         {
+            try
+            {
+                // Host, port and sender come from system.net/mailSettings/smtp in the
+                // application's configuration; any failure is swallowed as in the event log.
+                using (MailMessage mail = new MailMessage())
+                using (SmtpClient client = new SmtpClient())
+                {
+                    mail.To.Add(_address);
+                    mail.Subject = String.Format("{0}: {1}", _logType, cls);
+                    mail.Body = String.Format(ts_LogToEventLog.EventLogFormat, cls, method, message);
+                    client.Send(mail);
+                }
+            }
+            catch
+            {
+            }
         }
     }
     #endregion
@@ -503,12 +559,31 @@ namespace Jalbeno.Framework.Logging
 
     public class ts_LogToMessageBox : ITS_LogMessage
     {
+        private LogTypes _logType;
+
         public ts_LogToMessageBox(LogTypes logType)
         {
+            _logType = logType;
         }
 
         public void LogMessage(string cls, string method, string message)
         {
+            MessageBoxIcon icon = MessageBoxIcon.None;
+            switch (_logType)
+            {
+                case LogTypes.Critical:
+                case LogTypes.Error:
+                    icon = MessageBoxIcon.Error;
+                    break;
+                case LogTypes.Warning:
+                    icon = MessageBoxIcon.Warning;
+                    break;
+                case LogTypes.Info:
+                    icon = MessageBoxIcon.Information;
+                    break;
+            }
+            // Show blocks until the box is closed.
+            MessageBox.Show(String.Format(ts_LogToEventLog.EventLogFormat, cls, method, message), _logType.ToString(), MessageBoxButtons.OK, icon);
         }
     } 
     #endregion

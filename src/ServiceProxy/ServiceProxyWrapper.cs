@@ -212,7 +212,7 @@ namespace Jalbeno.Framework.ServiceProxy
 
 		private void Run(Action<TProxy> action, Action<Exception> error)
 		{
-			this.DoRun(action, error);
+			this.DoRun(action, (ex) => { this.OnErrorOccurred(typeof(TProxy), ex); error(ex); });
 		}
 
 		private void DoRun(Action<TProxy> action, Action<Exception> error)
@@ -303,7 +303,7 @@ namespace Jalbeno.Framework.ServiceProxy
 
 		public T Return<T>(Func<TProxy, T> action, Action<Exception> error)
 		{
-			return this.DoRun(action, error);
+			return this.DoRun(action, (ex) => { this.OnErrorOccurred(typeof(TProxy), ex); error(ex); });
 		}
 
 		private T DoRun<T>(Func<TProxy, T> action, Action<Exception> error)

@@ -339,9 +339,8 @@ namespace Jalbeno.Framework.Tools
 			// erstellen des Dictionary
 			var retVal = Enum.GetValues(typeof(DayOfWeek)).OfType<DayOfWeek>().ToDictionary(n => n, n2 => week);
 
-			// This is the number of days from the end date up to that Monday, not the days between
-			// the start and that Monday.
-			var rest = (int)(dateTimeStart - this.End.ToDateTime()).TotalDays;
+			// The number of days from the start date up to that Monday.
+			var rest = (int)(dateTimeStart - this.Start.ToDateTime()).TotalDays;
 
 			// The leading partial days are credited backward from Sunday, so rest 2 adds one to
 			// Sunday and one to Saturday.
@@ -686,10 +685,8 @@ namespace Jalbeno.Framework.Tools
 				}
 
 				// check if it is the same month
-				if (this.Start.Month == this.End.Month)
+				if (this.Start.Year == this.End.Year && this.Start.Month == this.End.Month)
 				{
-					// This compares only the month number, not the year, so the same month in
-					// different years takes this branch.
 					return this.End.Day - this.Start.Day + 1;
 				}
 				else

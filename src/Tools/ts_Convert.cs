@@ -169,7 +169,7 @@ namespace Jalbeno.Framework.Tools
                 text = text.AddWithSpace(minute == 1 ? Resources.ts_Convert_Minutes2Pretty_Minute : Resources.ts_Convert_Minutes2Pretty_Minutes);
 
             }
-            else if (hour == 1)
+            else if (hour == 1 && minute == 0)
             {
                 //genau eine stunde
                 text = text.AddWithSpace(Resources.ts_Convert_Minutes2Pretty_Hour);

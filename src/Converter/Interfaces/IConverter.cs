@@ -1,0 +1,6 @@
+namespace Jalbeno.Framework.Converter.Interfaces
+{
+    public interface IConverter
+    {
+    }
+}

@@ -1,0 +1,10 @@
+namespace Jalbeno.Framework.Extensions
+{
+    public enum BracketType
+    {
+        Default,
+        Square,
+        Curly,
+        Chevron
+    }
+}

@@ -1,0 +1,27 @@
+using System;
+
+namespace Jalbeno.Framework
+{
+    /// <summary>
+    /// Argument checks
+    /// </summary>
+    public static class Requires
+    {
+        public static void NotNull(object value, string parameterName)
+        {
+            if (value == null)
+            {
+                throw new ArgumentNullException(parameterName);
+            }
+        }
+
+        public static void NotNullOrEmpty(string value, string parameterName)
+        {
+            NotNull(value, parameterName);
+            if (value.Length == 0)
+            {
+                throw new ArgumentException("The value must not be empty.", parameterName);
+            }
+        }
+    }
+}

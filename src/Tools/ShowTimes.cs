@@ -1,0 +1,12 @@
+namespace Jalbeno.Framework.Tools
+{
+    /// <summary>
+    /// Anzeige von Startzeiten, Endzeiten, oder beidem.
+    /// </summary>
+    public enum ShowTimes
+    {
+        Start,
+        End,
+        Both
+    }
+}
