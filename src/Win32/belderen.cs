@@ -242,8 +242,9 @@ namespace Jalbeno.Framework.Matrix {
         /// </summary>
         public void Clear() {
             // Replaces the matrix instead of resetting its cells, and sizes it again from the key
-            // lists. DeleteData below resets the cells of the existing matrix and keeps its size.
-            m_daten = new Matrix<TData>(m_rows.Count, m_cols.Count);
+            // lists (a plan without column keys, such as Zeitplan, keeps its column count).
+            // DeleteData below resets the cells of the existing matrix and keeps its size.
+            m_daten = new Matrix<TData>(m_rows.Count, m_cols != null ? m_cols.Count : NumColumns);
         }
 
         /// <summary>
@@ -543,8 +544,7 @@ namespace Jalbeno.Framework.Matrix {
         /// <param name="column">The column key.</param>
         /// <returns>An object wich provides all data from the column and can be used to set data in the inner matrix.</returns>
         public MatrixplanColumn<TRow, TCol, TData> GetColumn(TCol column) {
-            // No key check is made here, unlike GetColumnByIndex, which throws for an out-of-range
-            // index. An unknown column key still yields an object.
+            // No key check is made here: the column's constructor throws for an unknown key.
             return new MatrixplanColumn<TRow, TCol, TData>(this, column);
         }
 
@@ -572,8 +572,8 @@ namespace Jalbeno.Framework.Matrix {
         /// <param name="row">The row key.</param>
         /// <returns>An object wich provides all data from the row and can be used to set data in the inner matrix.</returns>
         public MatrixplanRow<TRow, TCol, TData> GetRow(TRow row) {
-            // No key check is made here, as with GetColumn. An unknown row key still yields an
-            // object.
+            // No key check is made here, as with GetColumn: the row's constructor throws for an
+            // unknown key.
             return new MatrixplanRow<TRow, TCol, TData>(this, row);
         }
 

@@ -1,0 +1,33 @@
+using Jalbeno.Framework.Tools;
+using Xunit;
+
+namespace Jalbeno.Framework.Tests
+{
+    public class CryptoTests
+    {
+        [Theory]
+        [InlineData("Geheimes Passwort äöü")]
+        [InlineData("")]
+        [InlineData(null)]
+        public void EncryptThenDecrypt_GivesTextBack(string text)
+        {
+            var encrypted = ts_Crypto.Encrypt(text);
+
+            if (!string.IsNullOrEmpty(text))
+                Assert.NotEqual(text, encrypted);
+            Assert.Equal(text, ts_Crypto.Decrypt(encrypted));
+        }
+
+        [Fact]
+        public void Encrypt_KeepsKeySoStoredTextsStillDecrypt()
+        {
+            Assert.Equal("+HWyrXoCjaBVUAb3l+DiOA==", ts_Crypto.Encrypt("Passwort"));
+        }
+
+        [Fact]
+        public void Decrypt_InvalidTextGivesNull()
+        {
+            Assert.Null(ts_Crypto.Decrypt("kein Base64!"));
+        }
+    }
+}
