@@ -6,8 +6,8 @@ namespace Jalbeno.Framework.Tools
     public static class ts_FileTools
     {
         /// <summary>
-        /// True when a file can be created in the directory; tried with a temporary file that is
-        /// deleted again, so it works wherever the ACLs are not readable (e.g. under Mono).
+        /// True when a file can be created in the directory. Tried by creating a file that is
+        /// deleted on close, rather than by reading ACLs, which Mono does not support.
         /// </summary>
         public static bool WriteAccessGranted(DirectoryInfo directory)
         {

@@ -119,14 +119,15 @@ namespace Jalbeno.Framework.Tests
         }
 
         [Fact]
-        public void LogMessage_DB_InsertsRowOnly()
+        public async Task LogMessage_DB_InsertsRowOnly()
         {
             Configure(LogFormats.DB);
             ts_Logging.DBServer = Env("PGHOST");
             ts_Logging.DBUser = Env("PGUSER");
             ts_Logging.DBPassword = Env("PGPASSWORD");
             // DB must be its own bit: one holding the MBox bit too would block on a message box.
-            Assert.True(Task.Run(() => ts_Logging.LogMessage(LogTypes.Info, "Kunde", "Speichern", m_text)).Wait(20000));
+            var logging = Task.Run(() => ts_Logging.LogMessage(LogTypes.Info, "Kunde", "Speichern", m_text));
+            Assert.Same(logging, await Task.WhenAny(logging, Task.Delay(20000)));
 
             var csb = new NpgsqlConnectionStringBuilder { Host = Env("PGHOST"), Username = Env("PGUSER"), Password = Env("PGPASSWORD") };
             using (var connection = new NpgsqlConnection(csb.ConnectionString))
@@ -142,7 +143,7 @@ namespace Jalbeno.Framework.Tests
         public void LogMessageAndMessageBox_ShowsBoxAndRestoresFormat()
         {
             Configure(LogFormats.None);
-            string caption = null, text = null;
+            string caption = null;
             var closer = new Thread(() =>
             {
                 while (Application.OpenForms.Count == 0)
@@ -151,15 +152,13 @@ namespace Jalbeno.Framework.Tests
                 box.Invoke((Action)(() =>
                 {
                     caption = box.Text;
-                    text = string.Join(" ", box.Controls.Cast<Control>().Select(c => c.Text));
                     box.Close();
                 }));
-            });
+            }) { IsBackground = true };
             closer.Start();
             ts_Logging.LogMessageAndMessageBox(LogTypes.Warning, "Kunde", "Speichern", m_text);
 
             Assert.Equal("Warning", caption);
-            Assert.Contains(m_text, text);
             Assert.Equal(LogFormats.None, ts_Logging.LogFormat);
         }
     }

@@ -149,6 +149,8 @@ namespace Jalbeno.Framework.Tests
             Assert.Equal(new DateTime(2024, 3, 2), plan.GetColumnKeyByIndex(1));
             Assert.Equal(new[] { 1, 2, 3 }, plan.Columns.Select(c => c.ColumnKey.Day));
             Assert.Equal(2, plan.GetColumn(new DateTime(2024, 3, 3, 23, 59, 0)).ColumnIndex);
+            plan.Clear();
+            Assert.Equal("0,0,0|0,0,0", string.Join("|", plan.Rows.Select(r => string.Join(",", r))));
         }
 
         [Theory]
