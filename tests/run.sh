@@ -42,6 +42,8 @@ PIDS+=($!)
 wait_for "SMTP server" bash -c "exec 3<>/dev/tcp/127.0.0.1/$SMTP_PORT"
 
 # PostgreSQL: private cluster with role and database jalbeno and the log table.
+# A system cluster that apt may have started would hold the port: stop it.
+command -v pg_lsclusters >/dev/null && pg_lsclusters -h | awk '$4 == "online" {print $1, $2}' | while read -r v c; do pg_ctlcluster "$v" "$c" stop; done
 mkdir "$PG_DATA" && chmod 700 "$PG_DATA"
 if [ -n "$AS_PG" ]; then chown postgres "$PG_DATA"; fi
 $AS_PG "$PG_BIN/initdb" -D "$PG_DATA" -U postgres --auth-local=trust --auth-host=scram-sha-256 >/dev/null
