@@ -106,7 +106,7 @@ namespace Jalbeno.Framework.Collections
         }
         public int IndexOf(object value)
         {
-            throw new NotImplementedException();
+            return IndexOf((T)value);
         }
         public bool Contains(T item)
         {
@@ -123,7 +123,7 @@ namespace Jalbeno.Framework.Collections
         }
         public void CopyTo(Array array, int index)
         {
-            throw new NotImplementedException();
+            ((ICollection)m_list).CopyTo(array, index);
         }
 
         public int Count => m_list.Count;

@@ -91,8 +91,7 @@ namespace Jalbeno.Framework.Document
             get { return "header"; }
         }
         /// <summary>
-        /// All IXmlSerializable members throw NotSupportedException, so an XmlSerializer cannot
-        /// read or write this type.
+        /// GetSchema and ReadXml throw NotSupportedException: a header is written, not read back.
         /// </summary>
         public XmlSchema GetSchema()
         {
@@ -106,7 +105,9 @@ namespace Jalbeno.Framework.Document
 
         public void WriteXml(XmlWriter writer)
         {
-            throw new NotSupportedException();
+            SerializeHelper.WriteElements(writer, "left", Left);
+            SerializeHelper.WriteElements(writer, "middle", Middle);
+            SerializeHelper.WriteElements(writer, "right", Right);
         }
 
         #endregion

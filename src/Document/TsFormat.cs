@@ -79,14 +79,6 @@ namespace Jalbeno.Framework.Document
             None,
             Single
         }
-
-        public TsBorderLine Top { get; set; }
-
-        public TsBorderLine Bottom { get; set; }
-
-        public TsBorderLine Left { get; set; }
-
-        public TsBorderLine Right { get; set; }
     }
 
     /// <summary>

@@ -325,8 +325,8 @@ namespace Jalbeno.Framework.Tools
 		{
 			// Ermitteln der gegingenen KW anhand der Start und Enddaten
 			var week = 0;
-			// The first Monday on or after the start begins the full weeks; the Sunday found in
-			// line 308 ends them.
+			// The first Monday on or after the start begins the full weeks; the Sunday found
+			// below ends them.
 			var dateTimeStart = this.Start.ToDateTime().GetNextWeekday(DayOfWeek.Monday);
 			var dateTimeEnd = this.End.AddDays(1).ToDateTime().GetLastWeekday(DayOfWeek.Sunday);
 			if (dateTimeStart < dateTimeEnd)
@@ -338,6 +338,18 @@ namespace Jalbeno.Framework.Tools
 
 			// erstellen des Dictionary
 			var retVal = Enum.GetValues(typeof(DayOfWeek)).OfType<DayOfWeek>().ToDictionary(n => n, n2 => week);
+
+			// A period without a Monday lies inside one week and has no full week to credit the
+			// partial days from, so its days are counted as they are.
+			if (dateTimeStart > this.End.ToDateTime())
+			{
+				foreach (var day in this.Days)
+				{
+					retVal[day.DayOfWeek]++;
+				}
+
+				return retVal;
+			}
 
 			// The number of days from the start date up to that Monday.
 			var rest = (int)(dateTimeStart - this.Start.ToDateTime()).TotalDays;

@@ -159,7 +159,7 @@ namespace Jalbeno.Framework.Tools
             //wenn eine minutenangabe vorhanden ist fügen wir diese an
             if (minute != 0)
             {
-                text = text.Add(minute.ToString(CultureInfo.InvariantCulture), m_timeSeparator);
+                text = text.Add(minute.ToString(hour != 0 ? "00" : "0", CultureInfo.InvariantCulture), m_timeSeparator);
             }
 
 

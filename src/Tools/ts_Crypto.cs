@@ -112,6 +112,8 @@ namespace Jalbeno.Framework.Tools
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                // a failed stream throws again on Close, so it is not closed
+                csDecryptedValue = null;
                 return null;
             }
             finally

@@ -41,6 +41,11 @@ namespace Jalbeno.Framework.Tools
         /// </summary>
         public static DateTime GetKWMonday(int year, int week)
         {
+            if (week < 1 || week > GetKWCount(year))
+            {
+                throw new ArgumentOutOfRangeException(nameof(week));
+            }
+
             // 4 January always lies in week 1
             var jan4 = new DateTime(year, 1, 4);
             return jan4.AddDays(((week - 1) * 7) - (((int)jan4.DayOfWeek + 6) % 7));

@@ -36,6 +36,14 @@ namespace Jalbeno.Framework.Tests
             Assert.Throws<ArgumentOutOfRangeException>(() => ts_KW.GetKWsForYear(year));
         }
 
+        [Fact]
+        public void A_week_outside_the_year_is_refused()
+        {
+            Assert.Equal("week", Assert.Throws<ArgumentOutOfRangeException>(() => new ts_KW(2025, 0).Date).ParamName);
+            Assert.Equal("week", Assert.Throws<ArgumentOutOfRangeException>(() => new ts_KW(2025, 53).Date).ParamName);
+            Assert.Equal(new DateTime(2026, 12, 28), new ts_KW(2026, 53).Date);
+        }
+
         [Theory]
         [InlineData("2025-12-29", 1, "2025-12-29")]
         [InlineData("2024-12-31", 1, "2024-12-30")]

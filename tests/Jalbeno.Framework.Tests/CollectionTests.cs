@@ -33,6 +33,10 @@ namespace Jalbeno.Framework.Tests
 
             Assert.Equal(index, list.Add(item));
             Assert.Equal(item, list[index]);
+            Assert.Equal(index, list.IndexOf(item));
+            var copy = new object[5];
+            list.CopyTo(copy, 1);
+            Assert.Equal(item, copy[index + 1]);
         }
 
         [Fact]

@@ -21,6 +21,7 @@ namespace Jalbeno.Framework.Tests
         [InlineData(45, "45 Minuten")]
         [InlineData(60, "1 Stunde")]
         [InlineData(90, "1:30 Stunden")]
+        [InlineData(125, "2:05 Stunden")]
         [InlineData(780, "13 Stunden")]
         public void Minutes2Pretty_UsesResourceTexts(int minutes, string expected)
         {

@@ -24,10 +24,12 @@ namespace Jalbeno.Framework.Tests
             Assert.Equal("+HWyrXoCjaBVUAb3l+DiOA==", ts_Crypto.Encrypt("Passwort"));
         }
 
-        [Fact]
-        public void Decrypt_InvalidTextGivesNull()
+        [Theory]
+        [InlineData("kein Base64!")]
+        [InlineData("AAAAAAAAAAAAAAAAAAAAAA==")]
+        public void Decrypt_InvalidTextGivesNull(string text)
         {
-            Assert.Null(ts_Crypto.Decrypt("kein Base64!"));
+            Assert.Null(ts_Crypto.Decrypt(text));
         }
     }
 }

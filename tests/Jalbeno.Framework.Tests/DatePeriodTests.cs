@@ -54,6 +54,8 @@ namespace Jalbeno.Framework.Tests
         [Theory]
         [InlineData("2020-01-01", "2020-01-18", "2223333")]
         [InlineData("2020-01-05", "2020-01-14", "2221111")]
+        [InlineData("2025-10-01", "2025-10-01", "0001000")]
+        [InlineData("2025-10-01", "2025-10-03", "0001110")]
         public void GetWeekdays_counts_each_weekday_sunday_first(string start, string end, string expected)
         {
             var weekdays = P(start, end).GetWeekdays();

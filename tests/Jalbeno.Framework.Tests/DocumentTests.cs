@@ -39,8 +39,17 @@ namespace Jalbeno.Framework.Tests
             table.Rows[0].Cells[1].Text = "wide";
             table.Rows[0].Cells[1].ColSpan = 2;
             table.Rows[1].Cells[2].SetNumericValue(1234.5);
+            var header = new HeaderElement(doc);
+            header.Left.Add(new TextElement(doc) { Text = "Links" });
+            header.Right.Add(new TextElement(doc) { Text = "Rechts" });
+            doc.Elements.Add(header);
 
-            var sec = Export(doc).Root.Element("elements").Element("section");
+            var xml = Export(doc);
+            var head = xml.Root.Element("elements").Element("header");
+            Assert.Equal("Links", (string)head.Element("left").Element("textelement").Element("text"));
+            Assert.Empty(head.Element("middle").Elements());
+            Assert.Equal("Rechts", (string)head.Element("right").Element("textelement").Element("text"));
+            var sec = xml.Root.Element("elements").Element("section");
             Assert.Same(section, table.ParentElement);
             Assert.Equal("s1", (string)sec.Attribute("name"));
             var rows = sec.Element("elements").Element("table").Element("rows").Elements("row").ToArray();
