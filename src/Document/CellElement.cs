@@ -103,8 +103,8 @@ namespace Jalbeno.Framework.Document
         {
             get
             {
-                // The getter only reads Value, so multi-line text held in the child TextElement is
-                // not returned here.
+                // Multi-line text is held in the child TextElement.
+                if (m_textElement != null) return m_textElement.Text;
                 if (Value == null) return string.Empty;
 
                 // FormatString is applied only to IFormattable values, with the current culture
@@ -131,6 +131,8 @@ namespace Jalbeno.Framework.Document
                     // The Format setter keeps it in sync later.
                     m_textElement.Format = Format;
                     m_textElement.Text = value;
+                    // Only one form is kept, so an earlier single-line value is dropped.
+                    Value = null;
                 }
                 else
                 {
@@ -443,8 +445,7 @@ namespace Jalbeno.Framework.Document
             }
 
             SerializeHelper.WriteElement(writer, "format", Format);
-            // Writes the single-line Text. Multi-line content from the child TextElement is not
-            // written here.
+            // Writes Text, single-line or the multi-line text of the child TextElement.
             writer.WriteElementString("text", Text);
         }
 

@@ -195,12 +195,13 @@ namespace Jalbeno.Framework.Document
         /// <param name="extension">The file extension without . for example `pdf`</param>
         public void SetTemplate(Stream stream, string extension)
         {
-            // A file stream is read by its length in one Read call starting at the current
-            // position; a partial read leaves trailing zero bytes.
+            // A file stream is read from its current position to its end.
             if (stream is FileStream fileStream)
             {
-                m_templateContent = new byte[fileStream.Length];
-                stream.Read(m_templateContent, 0, m_templateContent.Length);
+                m_templateContent = new byte[fileStream.Length - fileStream.Position];
+                int offset = 0, count;
+                while (offset < m_templateContent.Length && (count = stream.Read(m_templateContent, offset, m_templateContent.Length - offset)) > 0)
+                    offset += count;
                 TemplateExtension = extension;
             }
             else

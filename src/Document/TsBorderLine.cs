@@ -40,7 +40,7 @@ namespace Jalbeno.Framework.Document
             {
                 Color = Color,
                 Width = Width,
-                BorderStyle = BorderStyle
+                BorderStyle = m_borderStyle
             };
             return box;
         }

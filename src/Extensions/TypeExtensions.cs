@@ -9,9 +9,10 @@ namespace Jalbeno.Framework.Extensions
         /// </summary>
         public static bool IsNumeric(this Type myType)
         {
-            // Primitive types also include IntPtr and UIntPtr. Any generic value type counts,
-            // Nullable<int> for example.
-            if (myType.IsPrimitive || (myType.IsGenericType && myType.IsValueType))
+            // Primitive types also include IntPtr and UIntPtr. A nullable type counts by its
+            // underlying type, Nullable<int> for example.
+            myType = Nullable.GetUnderlyingType(myType) ?? myType;
+            if (myType.IsPrimitive || myType == typeof(decimal))
             {
                 return myType != typeof(char) && myType != typeof(bool);
             }

@@ -102,9 +102,8 @@ namespace Jalbeno.Framework.Logging
 
         public static void LogMessageAndMessageBox(System.Exception e)
         {
-            // TargetSite is null for an exception that was never thrown, so this call needs a
-            // thrown exception.
-            LogMessageAndMessageBox(LogTypes.Error, e.TargetSite.ReflectedType.Name, e.TargetSite.Name, e.Message);
+            // TargetSite is null for an exception that was never thrown; class and method stay empty.
+            LogMessageAndMessageBox(LogTypes.Error, e.TargetSite?.ReflectedType.Name ?? "", e.TargetSite?.Name ?? "", e.Message);
         }
         #endregion
         #region Log - Ausgaben
@@ -133,14 +132,13 @@ namespace Jalbeno.Framework.Logging
         private static void LogMessage(Exception e, string message, int level)
         {
             //Fehler loggen.
-            LogMessage(LogTypes.Error, e.TargetSite.ReflectedType.Name, e.TargetSite.Name, message + " " + e.Message);
+            LogMessage(LogTypes.Error, e.TargetSite?.ReflectedType.Name ?? "", e.TargetSite?.Name ?? "", message + " " + e.Message);
 
             //Falls Inner Exception vorhanden - diese auch noch loggen.
             if (e.InnerException != null)
             {
-                // The inner message is passed as the prefix and is also appended again by the
-                // call, so each inner line carries its message twice.
-                LogMessage(e.InnerException, e.InnerException.Message, level + 1);
+                // The caller's message is the prefix of each inner line too.
+                LogMessage(e.InnerException, message, level + 1);
             }
         }
         public static void LogMessage(LogTypes logType, string cls, string method, string message)
@@ -460,8 +458,7 @@ namespace Jalbeno.Framework.Logging
             switch (LogType)
             {
                 case LogTypes.Critical:
-                    // The labels are padded to a common width so the Klasse column lines up;
-                    // Warnung has one space less than the others.
+                    // The labels are padded to a common width so the Klasse column lines up.
                     logTypeStr = "Kritisch: ";
                     break;
                 case LogTypes.Error:
@@ -471,7 +468,7 @@ namespace Jalbeno.Framework.Logging
                     logTypeStr = "Info:     ";
                     break;
                 case LogTypes.Warning:
-                    logTypeStr = "Warnung: ";
+                    logTypeStr = "Warnung:  ";
                     break;
             }
             logText.Append(logTypeStr);

@@ -38,8 +38,8 @@ namespace Jalbeno.Framework.Tools
 			this.End = end.ToDateTime() > ts_DateTime.BaseDatePeriod.End || end.IsEmpty() ? Date.FromDateTime(ts_DateTime.BaseDatePeriod.End) : end;
 
 			// The order check uses the raw arguments, not the clamped values, so an out-of-order
-			// pair throws even when clamping would have put it in order.
-			if (start > end)
+			// pair throws even when clamping would have put it in order; an empty end is open.
+			if (start > end && !end.IsEmpty())
 			{
 				throw new ArgumentException($"{start}<{end}");
 			}
@@ -438,9 +438,8 @@ namespace Jalbeno.Framework.Tools
 		/// <returns>period string</returns>
 		public string ToString(string format, IFormatProvider formatProvider)
 		{
-			// Both the format and the provider are ignored here, so string.Format with a format
-			// specifier gives the same text as ToString().
-			return this.ToString();
+			// The provider is ignored here; the format applies to the dates as in ToString(format, words).
+			return this.ToString(format, (Dictionary<string, string>)null);
 		}
 
 		/// <summary>Provides the date period as a string.</summary>

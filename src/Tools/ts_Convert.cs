@@ -128,7 +128,7 @@ namespace Jalbeno.Framework.Tools
 
             hour = (int)ts.TotalHours;
 
-            return hour.ToString("00") + m_timeSeparator + ts.Minutes.ToString("00");
+            return (ts < TimeSpan.Zero ? "-" : "") + System.Math.Abs(hour).ToString("00") + m_timeSeparator + System.Math.Abs(ts.Minutes).ToString("00");
         }
 
 
@@ -154,7 +154,7 @@ namespace Jalbeno.Framework.Tools
             var ts = new TimeSpan(0, totalMinutes, 0);
             int hour = (int)ts.TotalHours;
             int minute = ts.Minutes;
-            string text = hour != 0 ? hour.ToString(CultureInfo.InvariantCulture) : string.Empty;
+            string text = hour != 0 || minute == 0 ? hour.ToString(CultureInfo.InvariantCulture) : string.Empty;
 
             //wenn eine minutenangabe vorhanden ist fügen wir diese an
             if (minute != 0)

@@ -27,14 +27,8 @@ namespace Jalbeno.Framework.Tools
         /// string to bytearray
         private static byte[] StringToByteArray(string value)
         {
-            byte[] array = new byte[value.Length]; 
-            
-            for(int i = 0; i < value.Length; i++)
-            {
-               array[i] = (byte) value.ToCharArray()[i];
-            }
-
-            return array;
+            // UTF-8 keeps every character; ASCII text gives the same bytes as one byte per character.
+            return Encoding.UTF8.GetBytes(value);
         }
 
         /// konvertiert ein bytearray in ein chararray
@@ -43,6 +37,15 @@ namespace Jalbeno.Framework.Tools
             char[] charArray = null;
 
             if (array == null) return null;
+
+            try
+            {
+                return new UTF8Encoding(false, true).GetChars(array);
+            }
+            catch (DecoderFallbackException)
+            {
+                // values encrypted with one byte per character are not UTF-8 and are read as such
+            }
             
             charArray = new char[array.Length];
 
@@ -199,9 +202,10 @@ namespace Jalbeno.Framework.Tools
             crypto.Mode = cipherMode;
             crypto.Padding = paddingMode;
 
-            MD5 md5 = new MD5CryptoServiceProvider();
-
-            keyBytes = md5.ComputeHash(Encoding.ASCII.GetBytes(algName));
+            using (MD5 md5 = new MD5CryptoServiceProvider())
+            {
+                keyBytes = md5.ComputeHash(Encoding.ASCII.GetBytes(algName));
+            }
 
             crypto.Key = keyBytes;
             crypto.IV  = keyBytes;

@@ -11,6 +11,8 @@ namespace Jalbeno.Framework.Tests
         [Theory]
         [InlineData(90, "01:30")]
         [InlineData(1530, "25:30")] // über einen Tag: Gesamtstunden
+        [InlineData(-30, "-00:30")]
+        [InlineData(-90, "-01:30")]
         public void Minutes2HourMinutesString_CountsTotalHours(int minutes, string expected)
         {
             Assert.Equal(expected, ts_Convert.Minutes2HourMinutesString(minutes));

@@ -7,6 +7,7 @@ namespace Jalbeno.Framework.Tests
     {
         [Theory]
         [InlineData("Geheimes Passwort äöü")]
+        [InlineData("Preis 5 € – Ω")]
         [InlineData("")]
         [InlineData(null)]
         public void EncryptThenDecrypt_GivesTextBack(string text)
@@ -22,6 +23,8 @@ namespace Jalbeno.Framework.Tests
         public void Encrypt_KeepsKeySoStoredTextsStillDecrypt()
         {
             Assert.Equal("+HWyrXoCjaBVUAb3l+DiOA==", ts_Crypto.Encrypt("Passwort"));
+            // stored with one byte per character
+            Assert.Equal("Passwort äöü", ts_Crypto.Decrypt("6Wfhwo0NDI7e+zM2fFSuiw=="));
         }
 
         [Theory]

@@ -114,5 +114,13 @@ namespace Jalbeno.Framework.Tests
             var ex = Assert.Throws<ArgumentException>(() => new DatePeriod(start, 0));
             Assert.EndsWith(" 0.", ex.Message);
         }
+
+        [Fact]
+        public void Empty_end_gives_an_open_period_and_a_reversed_pair_is_refused()
+        {
+            var start = new Date(2020, 3, 1);
+            Assert.True(new DatePeriod(start, default(Date)).End.IsBaseDatePeriodEnd);
+            Assert.Throws<ArgumentException>(() => new DatePeriod(start, new Date(2020, 2, 1)));
+        }
     }
 }

@@ -73,9 +73,11 @@ namespace Jalbeno.Framework.Tests
         {
             var cell = new TableElement(new TsDocument(), 1, 1).Rows[0].Cells[0];
             var text = "a" + Environment.NewLine + "b";
+            cell.Text = "x";
             cell.Text = text;
             var child = Assert.IsType<TextElement>(Assert.Single(cell.ChildElements));
             Assert.Equal(text, child.Text);
+            Assert.Equal(text, cell.Text);
             Assert.Same(cell, child.ParentElement);
             Assert.Same(cell.Format, child.Format);
 
@@ -158,13 +160,14 @@ namespace Jalbeno.Framework.Tests
             Assert.Equal("pdf", section.TemplateExtension);
 
             var path = Path.GetTempFileName();
-            File.WriteAllBytes(path, new byte[] { 4, 5 });
+            File.WriteAllBytes(path, new byte[] { 4, 5, 6 });
             using (var file = File.OpenRead(path))
             {
+                file.Position = 1;
                 section.SetTemplate(file, "docx");
             }
             File.Delete(path);
-            Assert.Equal(new byte[] { 4, 5 }, ((MemoryStream)section.GetTemplateStream()).ToArray());
+            Assert.Equal(new byte[] { 5, 6 }, ((MemoryStream)section.GetTemplateStream()).ToArray());
             Assert.Equal("docx", section.TemplateExtension);
         }
 

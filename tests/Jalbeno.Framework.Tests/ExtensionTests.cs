@@ -61,7 +61,7 @@ namespace Jalbeno.Framework.Tests
         [Theory]
         [InlineData(typeof(int), true, false, false, 0)]
         [InlineData(typeof(double?), true, true, false, null)]
-        [InlineData(typeof(DayOfWeek?), true, true, true, null)]
+        [InlineData(typeof(DayOfWeek?), false, true, true, null)]
         [InlineData(typeof(char), false, false, false, '\0')]
         [InlineData(typeof(bool), false, false, false, false)]
         [InlineData(typeof(string), false, false, false, null)]
@@ -71,6 +71,14 @@ namespace Jalbeno.Framework.Tests
             Assert.Equal(nullable, type.IsNullable());
             Assert.Equal(nullableEnum, type.IsNullableEnum());
             Assert.Equal(defaultValue, type.GetDefault());
+        }
+
+        [Fact]
+        public void IsNumeric_takes_decimal_and_no_other_struct()
+        {
+            Assert.True(typeof(decimal).IsNumeric());
+            Assert.False(typeof(bool?).IsNumeric());
+            Assert.False(typeof(KeyValuePair<int, int>).IsNumeric());
         }
 
         [Theory]

@@ -44,7 +44,19 @@ namespace Jalbeno.Framework.Tests
             var line = Assert.Single(LogLines());
             var parts = line.Split(new[] { " - " }, 2, StringSplitOptions.None);
             Assert.True(DateTime.Now - DateTime.Parse(parts[0]) < TimeSpan.FromMinutes(1));
-            Assert.Equal("Warnung: Klasse: " + "Kunde".PadRight(25) + "Methode: " + "Speichern".PadRight(50) + "Message: " + m_text, parts[1]);
+            Assert.Equal("Warnung:  Klasse: " + "Kunde".PadRight(25) + "Methode: " + "Speichern".PadRight(50) + "Message: " + m_text, parts[1]);
+        }
+
+        [Fact]
+        public void LogMessage_Exception_LogsItAndEachInnerOne()
+        {
+            Configure(LogFormats.File);
+            ts_Logging.LogMessage(new Exception("aussen", new Exception("innen")), m_text);
+
+            var lines = LogLines();
+            Assert.Equal(2, lines.Length);
+            Assert.EndsWith("Message: " + m_text + " aussen", lines[0]);
+            Assert.EndsWith(" innen", lines[1]);
         }
 
         [Theory]
@@ -91,7 +103,7 @@ namespace Jalbeno.Framework.Tests
             new ts_DataFilter("Suche").RemoveFilterValue(dataClass, column);
 
             var line = Assert.Single(LogLines());
-            Assert.Contains("Warnung: Klasse: ts_DataFilter", line);
+            Assert.Contains("Warnung:  Klasse: ts_DataFilter", line);
             Assert.Contains(text, line);
         }
 
