@@ -10,60 +10,6 @@ using Jalbeno.Framework.C5;
 using System.ComponentModel.DataAnnotations;
 using Jalbeno.Framework.Annotations;
 
-namespace Jalbeno.Framework.Win32 {
-public static class KeyState { 
-    /// <summary>
-    /// Keys is passed straight through as the virtual-key code. A value combined with modifier
-    /// flags such as Keys.Control | Keys.A is not a single key code, so pass one plain key.
-    /// </summary>
-    [DllImport ("user32.dll")] private static extern short GetAsyncKeyState (Keys key);
-    public static bool IsKeyPushedDown (Keys key) {
-        // The high bit (0x8000) of the result is set only while the key is held at the moment of
-        // the call. The low bit, which reports a press since an earlier call, is masked off, so
-        // only the current state counts.
-        return 0 != (GetAsyncKeyState(key) & 0x8000);
-    }
-}
-
-} // ns
-namespace Jalbeno.Framework.IO {
-    /// <summary>
-    /// Custom string writer, allowing us to control the encoding of our
-    /// string writer called from XmlSerializer.
-    ///
-    /// Note that there are not as many constructors as would normally exist
-    /// for StringWriter, just the minimum we need.
-    /// </summary> 
-    public class StringWriterWithEncoding : StringWriter
-    {
-        public StringWriterWithEncoding (Encoding encoding) : base() 
-        { m_encoding = encoding; }
-
-        public StringWriterWithEncoding (IFormatProvider formatProvider,
-                                         Encoding encoding) : base(formatProvider)
-        { m_encoding = encoding; }
-
-        public StringWriterWithEncoding (StringBuilder sb,
-                                         Encoding encoding) : base(sb)
-        { m_encoding = encoding; }
-
-        public StringWriterWithEncoding (StringBuilder sb,
-                                         IFormatProvider formatProvider,
-                                         Encoding encoding) : base(sb, formatProvider)
-        { m_encoding = encoding; }
-
-        public override Encoding Encoding {
-            get {
-                // A null encoding from any constructor falls back to the StringWriter default.
-                // XmlWriter takes the encoding named in the XML declaration from this property, so
-                // this override is what changes that declaration.
-                return (m_encoding == null) ? base.Encoding : m_encoding;
-            }
-        }
-        private Encoding m_encoding;
-    }
-
-} // ns
 namespace Jalbeno.Framework.Matrix {
 
     public class Matrixplan<TRow, TCol, TData> : IMatrixplan<TRow, TCol, TData> {
