@@ -33,7 +33,7 @@ namespace Jalbeno.Framework.Tools
 		public DatePeriod(Date start, Date end, string caption = null)
 		{
 			// Start is clamped to the base period so no period begins before the base start; an
-			// empty end (line 40) is treated as open and becomes the base end.
+			// empty end is treated as open and becomes the base end.
 			this.Start = start.ToDateTime() < ts_DateTime.BaseDatePeriod.Start ? Date.FromDateTime(ts_DateTime.BaseDatePeriod.Start) : start;
 			this.End = end.ToDateTime() > ts_DateTime.BaseDatePeriod.End || end.IsEmpty() ? Date.FromDateTime(ts_DateTime.BaseDatePeriod.End) : end;
 
@@ -193,9 +193,9 @@ namespace Jalbeno.Framework.Tools
 		{
 			get
 			{
-				for (var tmp = this.Start; tmp <= this.End; tmp = tmp.AddDays(1))
+				for (var day = this.Start; day <= this.End; day = day.AddDays(1))
 				{
-					yield return tmp;
+					yield return day;
 				}
 			}
 		}
@@ -205,9 +205,9 @@ namespace Jalbeno.Framework.Tools
 		{
 			get
 			{
-				for (var tmp = new YearMonth(this.Start.Year, this.Start.Month); tmp <= new YearMonth(this.End.Year, this.End.Month); tmp = tmp.AddMonths(1))
+				for (var month = new YearMonth(this.Start.Year, this.Start.Month); month <= new YearMonth(this.End.Year, this.End.Month); month = month.AddMonths(1))
 				{
-					yield return tmp;
+					yield return month;
 				}
 			}
 		}
@@ -337,7 +337,7 @@ namespace Jalbeno.Framework.Tools
 			}
 
 			// erstellen des Dictionary
-			var retVal = Enum.GetValues(typeof(DayOfWeek)).OfType<DayOfWeek>().ToDictionary(n => n, n2 => week);
+			var retVal = Enum.GetValues(typeof(DayOfWeek)).OfType<DayOfWeek>().ToDictionary(n => n, n => week);
 
 			// A period without a Monday lies inside one week and has no full week to credit the
 			// partial days from, so its days are counted as they are.
@@ -538,14 +538,14 @@ namespace Jalbeno.Framework.Tools
 				return false;
 			}
 
-			var v = (DatePeriod)obj;
+			var other = (DatePeriod)obj;
 
-			if (!this.Start.Equals(v.Start))
+			if (!this.Start.Equals(other.Start))
 			{
 				return false;
 			}
 
-			if (!this.End.Equals(v.End))
+			if (!this.End.Equals(other.End))
 			{
 				return false;
 			}
@@ -611,8 +611,7 @@ namespace Jalbeno.Framework.Tools
 		{
 			if (obj is DatePeriod)
 			{
-				var datePeriodeNew = (DatePeriod)obj;
-				return this.CompareTo(datePeriodeNew);
+				return this.CompareTo((DatePeriod)obj);
 			}
 
 			// Any object that is not a DatePeriod, null included, compares as equal.

@@ -50,13 +50,13 @@ namespace Jalbeno.Framework.Tools
 
         public static float DateTime2Single(System.DateTime t)
         {
-            return (float)t.Hour + (float)t.Minute / 60f;
+            return t.Hour + t.Minute / 60f;
 
         }
 
         public static float TimeSpan2Single(TimeSpan ts)
         {
-            return ts.Days * 24 + ts.Hours + (float)ts.Minutes / 60f;
+            return ts.Days * 24 + ts.Hours + ts.Minutes / 60f;
         }
 
         /// <summary>
@@ -89,8 +89,8 @@ namespace Jalbeno.Framework.Tools
 
         public static DateTime Single2DateTime(float f, DateTime date)
         {
-            int i = System.Convert.ToInt32(f * 60.0f);
-            return new DateTime(date.Year, date.Month, date.Day, i / 60, i % 60, 0);
+            int totalMinutes = System.Convert.ToInt32(f * 60.0f);
+            return new DateTime(date.Year, date.Month, date.Day, totalMinutes / 60, totalMinutes % 60, 0);
 
         }
 
@@ -124,9 +124,7 @@ namespace Jalbeno.Framework.Tools
         /// <returns></returns>
         public static string TimeSpan2HourMinutesString(TimeSpan ts)
         {
-            int hour;
-
-            hour = (int)ts.TotalHours;
+            int hour = (int)ts.TotalHours;
 
             return (ts < TimeSpan.Zero ? "-" : "") + System.Math.Abs(hour).ToString("00") + m_timeSeparator + System.Math.Abs(ts.Minutes).ToString("00");
         }
@@ -221,7 +219,7 @@ namespace Jalbeno.Framework.Tools
 
         public static double Single2Hour(double value)
         {
-            return (double)System.Math.Round(value / 60d, 2);
+            return System.Math.Round(value / 60d, 2);
         }
 
         public static string Single2HourString(float value)
@@ -231,7 +229,7 @@ namespace Jalbeno.Framework.Tools
 
         public static string Single2HourString(double value)
         {
-            return ((double)System.Math.Round(value / 60d, 2)).ToString("0.0#");
+            return System.Math.Round(value / 60d, 2).ToString("0.0#");
         }
 
         public static string Int2HourString(int value)
@@ -288,22 +286,20 @@ namespace Jalbeno.Framework.Tools
             int hours = minutes / 60;
             int mins = minutes % 60;
             bool neg = hours < 0 || mins < 0;
-            string rt = string.Format("{0:00}:{1:00}", Math.Abs(hours), Math.Abs(mins));
+            string text = string.Format("{0:00}:{1:00}", Math.Abs(hours), Math.Abs(mins));
 
             if (neg)
             {
-                rt = "-" + rt;
+                text = "-" + text;
             }
 
-            return rt;
+            return text;
         }
 
         public static double HundredthsOfInchToMillimeters(double hundredthsOfInch)
         {
             double inch = hundredthsOfInch / 100;
-            double mm = InchToMillimeters(inch);
-
-            return mm;
+            return InchToMillimeters(inch);
         }
 
 
@@ -368,14 +364,11 @@ namespace Jalbeno.Framework.Tools
             if (!paperSizeDimensions.HasValue)
                 return null;
 
-            int? paperSize0;
-            int? paperSize1;
-
             //Umrechnen in 1/100 Inch
-            paperSize0 = System.Convert.ToInt32(MillimetersToInch(paperSizeDimensions.Value.X) * 10);
-            paperSize1 = System.Convert.ToInt32(MillimetersToInch(paperSizeDimensions.Value.Y) * 10);
+            int width = System.Convert.ToInt32(MillimetersToInch(paperSizeDimensions.Value.X) * 10);
+            int height = System.Convert.ToInt32(MillimetersToInch(paperSizeDimensions.Value.Y) * 10);
 
-            return new PaperSize("Custom Paper", paperSize0 ?? 0, paperSize1 ?? 0);
+            return new PaperSize("Custom Paper", width, height);
         }
 
 
@@ -573,14 +566,14 @@ namespace Jalbeno.Framework.Tools
         {
             float factor = 25.4f * 10;
 
-            return new Point((int)(width * factor), (int)(height * factor)); ;
+            return new Point((int)(width * factor), (int)(height * factor));
         }
 
         private static Point Millimeters(double width, double height)
         {
             float factor = 10;
 
-            return new Point((int)(width * factor), (int)(height * factor)); ;
+            return new Point((int)(width * factor), (int)(height * factor));
         }
     }
 }

@@ -149,11 +149,11 @@ namespace Jalbeno.Framework.Tools
 			{
 				if(f.DataClass == dataClass)
 				{
-					foreach(FilterValue g in f.FilterValues)
+					foreach(FilterValue fValue in f.FilterValues)
 					{
-						if(g.Column == column)
+						if(fValue.Column == column)
 						{
-							result = g.Values;
+							result = fValue.Values;
 							break;
 						}
 					}

@@ -87,14 +87,10 @@ namespace Jalbeno.Framework.Tools {
         /// Unlike the Try variant, this throws on null, empty or malformed input.
         /// </summary>
         public static object DeserializeFromXmlString(Type objectType, string objectData) {
-            object obj = null;
-
             using (StringReader stringReader = new StringReader(objectData)) {
                 XmlSerializer xmlSerializer = new XmlSerializer(objectType);
-                obj = xmlSerializer.Deserialize(stringReader);
+                return xmlSerializer.Deserialize(stringReader);
             }
-
-            return obj;
         }
         #endregion deserialize
 
@@ -106,8 +102,7 @@ namespace Jalbeno.Framework.Tools {
 
             try {
                 string strFileContent = File.ReadAllText(source, encoding);
-                T obj = DeserializeFromXmlString<T>(strFileContent);
-                return obj;
+                return DeserializeFromXmlString<T>(strFileContent);
             } catch(Exception ex) {
                 // Read and parse errors are rethrown as a plain Exception with the original kept
                 // as InnerException.
