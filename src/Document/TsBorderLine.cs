@@ -13,13 +13,12 @@ namespace Jalbeno.Framework.Document
 
         public static TsBorderLine GetDefaultBorder()
         {
-            TsBorderLine line = new TsBorderLine
+            return new TsBorderLine
             {
                 Width = 0.2,
                 BorderStyle = TsBorder.TsBorderStyle.Single,
                 Color = Color.Black
             };
-            return line;
         }
 
         public Color Color { get; set; }
@@ -36,13 +35,12 @@ namespace Jalbeno.Framework.Document
 
         public object Clone()
         {
-            TsBorderLine box = new TsBorderLine
+            return new TsBorderLine
             {
                 Color = Color,
                 Width = Width,
                 BorderStyle = m_borderStyle
             };
-            return box;
         }
 
         #region Xml Serializable

@@ -14,12 +14,7 @@ namespace Jalbeno.Framework.Document
         /// </summary>
         public static string ToFileFilter(this IEnumerable<ITsDocumentExporter> exporters)
         {
-            Func<ITsDocumentExporter, string> selector = e =>
-                                                             {
-                                                                 return string.Format("{0} (*.{1})|*.{1}", e.Description, e.FileExtension);};
-
-            var filter = exporters.JoinToString("|",selector,JoinToStringOptions.All);
-            return filter;
+            return exporters.JoinToString("|", e => string.Format("{0} (*.{1})|*.{1}", e.Description, e.FileExtension), JoinToStringOptions.All);
         }
     }
 }

@@ -16,7 +16,7 @@ namespace Jalbeno.Framework.Document
 
         public string Description
         {
-            get { return Resources.TsDocumentToXmlExporter_Description; ; }
+            get { return Resources.TsDocumentToXmlExporter_Description; }
         }
 
 

@@ -214,9 +214,9 @@ namespace Jalbeno.Framework.Document
                 throw new ArgumentOutOfRangeException("numRows");
             }
             var retval = new RowElement[numRows];
-            for (int count = 0; count < numRows; count++)
+            for (int i = 0; i < numRows; i++)
             {
-                retval[count] = AddNewRow();
+                retval[i] = AddNewRow();
             }
             return retval;
         }
