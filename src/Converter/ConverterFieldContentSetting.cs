@@ -61,10 +61,8 @@ namespace Jalbeno.Framework.Converter
       /// </summary>
       public IConverterFieldSetting GetSettings( Type settingType )
       {
-        IConverterFieldSetting setting =
-          m_converterFieldSettingsSerializerService.GetSettingsObject
+        return m_converterFieldSettingsSerializerService.GetSettingsObject
             ( this.XmlSetting , settingType ) ;
-        return setting;
       }
 
       /// <summary>

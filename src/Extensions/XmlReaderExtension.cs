@@ -12,8 +12,7 @@ namespace Jalbeno.Framework.Extensions
             var valueString = reader.ReadElementString(name);
             // Matching is case-sensitive; an unknown name throws. A numeric string parses even
             // when it is not a defined value.
-            var val = Enum.Parse(typeof(T), valueString);
-            return (T)val;
+            return (T)Enum.Parse(typeof(T), valueString);
         }
 
         public static bool ReadBooleanElementString(this XmlReader reader, string name)
@@ -33,9 +32,7 @@ namespace Jalbeno.Framework.Extensions
             var valueString = reader.ReadElementString(name);
 
             // Uses invariant culture; an empty or non-integer value throws.
-            var val = int.Parse(valueString,NumberStyles.Integer,CultureInfo.InvariantCulture);
-
-            return val;
+            return int.Parse(valueString,NumberStyles.Integer,CultureInfo.InvariantCulture);
 
         }
     }

@@ -428,14 +428,14 @@ namespace Jalbeno.Framework.Logging
             }
 
             //Pfad prüfen
-            DirectoryInfo mDirInfo = new DirectoryInfo(fileInfo.Directory.ToString());
+            DirectoryInfo dirInfo = new DirectoryInfo(fileInfo.Directory.ToString());
             // Each of these checks returns silently, so a missing directory, a denied write or a
             // read-only file loses the message without any notice to the caller.
-            if (!mDirInfo.Exists)
+            if (!dirInfo.Exists)
             {
                 return;
             }
-            if (!ts_FileTools.WriteAccessGranted(mDirInfo))
+            if (!ts_FileTools.WriteAccessGranted(dirInfo))
             {
                 return;
             }
@@ -505,12 +505,11 @@ namespace Jalbeno.Framework.Logging
             {
             }
 
-            string val = logText.ToString();
             // Failures while opening the file are swallowed above, so a null writer here means the
             // line is dropped.
             if (textWriter != null)
             {
-                textWriter.WriteLine(val);
+                textWriter.WriteLine(logText.ToString());
                 textWriter.Close();
                 textWriter.Dispose();
             }

@@ -214,10 +214,10 @@ namespace Jalbeno.Framework.Matrix
         public int GetColumnIndex(TCol colData)
         {
             // Receives the column index only when ContainsColumn returns true.
-            int lHsIndex;
-            if (m_matrixplan.ContainsColumn(colData, out lHsIndex))
+            int colIndex;
+            if (m_matrixplan.ContainsColumn(colData, out colIndex))
             {
-                return lHsIndex;
+                return colIndex;
             }
             else
             {

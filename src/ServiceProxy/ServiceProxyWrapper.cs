@@ -173,7 +173,7 @@ namespace Jalbeno.Framework.ServiceProxy
 		public void Use(Action<TProxy> action)
 		{
 			// The handler rethrows, so every failure reaches the caller. Where DoRun would swallow
-			// the error, it now propagates, although the channel is still aborted in finally.
+			// the error, it propagates here, although the channel is still aborted in finally.
 			this.Run(action, (ex) => { throw ex; });
 		}
 
